@@ -5,18 +5,18 @@ namespace Image.NET
 {
     class Program : Microsoft.VisualBasic.ApplicationServices.WindowsFormsApplicationBase
     {
-        private static Program _proggie;
+        private static Program _instance;
 
         public static Program Instance
         {
             get
             {
-                if (_proggie == null)
+                if (_instance == null)
                 {
-                    _proggie = new Program();
+                    _instance = new Program();
                 }
 
-                return _proggie;
+                return _instance;
             }
         }
 
